@@ -18,7 +18,7 @@ public  class  FadeMaterial : MonoBehaviour
 		
 	void Update () 
 	{
-
+		StartCoroutine(fading());
 	}
 	
 	/// <summary>
@@ -33,11 +33,11 @@ public  class  FadeMaterial : MonoBehaviour
 		
 		if(alpha <= 0f)
 		{
-			fadeIn();
+			fadeOut();
 		}
 		if(alpha >= 1f)
 		{
-			fadeOut();
+			fadeIn();
 		}
 	}
 	void fadeIn() 

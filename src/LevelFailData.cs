@@ -24,10 +24,9 @@ public class LevelFailData : MonoBehaviour {
 		int total = GameConstants.LevelfailBonus +
 			Mathf.CeilToInt (UserData.remainingTimeForLevel / 2f);
 
-		// These labels show LevelBonus and the full time, which need not match the total actually
-		// paid.
-		levelBonusLbl.text = "$" + GameConstants.LevelBonus.ToString ();
-		timeBonusLbl.text = "$" + Mathf.CeilToInt (UserData.remainingTimeForLevel).ToString ();
+		// The two labels show the two parts of the total.
+		levelBonusLbl.text = "$" + GameConstants.LevelfailBonus.ToString ();
+		timeBonusLbl.text = "$" + Mathf.CeilToInt (UserData.remainingTimeForLevel / 2f).ToString ();
 		totalLbl.text = "$" + total.ToString ();
 
 		UserData.totalCoins += total;

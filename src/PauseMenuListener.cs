@@ -29,12 +29,10 @@ public class PauseMenuListener : MonoBehaviour
 		
 	}
 	
-	/// <summary>
-	/// Does not deactivate the menu, so time stays frozen until this object is disabled elsewhere.
-	/// </summary>
 	public void Resume()
 	{
 		SoundManager.Instance.PlayButtonPressSound();
+		this.gameObject.SetActive(false);
 	}
     
     public void Restart()

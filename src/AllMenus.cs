@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AllMenus : SingeltonBase<AllMenus> {
+
+	public GameObject loading;
+	public GameObject levelmenu;
+}
