@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
+	public enum HideFlags { HideAndDontSave = 61 }
 
 	public class HideInInspector : Attribute { }
 
@@ -44,7 +44,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+			((GameObject)target).kept = true;
 		}
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
