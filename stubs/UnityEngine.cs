@@ -282,6 +282,8 @@ namespace UnityEngine
 			Objects.Clear();
 			Coroutines.Clear();
 			Application.loading = null;
+			Application.loadedLevelName = null;
+			PlayerPrefs.values.Clear();
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 		}
@@ -378,7 +380,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static int GetInt(string key) { return values.TryGetValue(key, out int value) ? value : 0; }
 		public static void Save() { File.WriteAllLines("PlayerPrefs.txt", values.Select(p => p.Key + "=" + p.Value)); }
