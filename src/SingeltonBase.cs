@@ -30,7 +30,7 @@ public class SingeltonBase<T> : MonoBehaviour where T: Component
 		{
 			_instance = this as T;
 		}
-		else 
+		else if (_instance != this)
 		{
 			// Later copies destroy themselves, so the first instance wins.
 			Destroy(gameObject);

@@ -358,5 +358,23 @@ public class JobTests : IDisposable
 		Assert.Same(first, UserData.Instance);
 		Engine.Clear();
 		Assert.Equal(HideFlags.HideAndDontSave, UserData.Instance.gameObject.hideFlags);
+
+		// Read before its Awake, the scene's one stays.
+		Engine.Clear();
+		GameObject scene = new GameObject("Scene");
+		scene.SetActive(false);
+		scene.AddComponent<ReadsUserData>();
+		UserData data = scene.AddComponent<UserData>();
+		scene.SetActive(true);
+		Assert.NotNull(Layout.Find("Scene"));
+		Assert.Same(data, UserData.Instance);
+	}
+
+	class ReadsUserData : MonoBehaviour
+	{
+		void Awake()
+		{
+			Assert.NotNull(UserData.Instance);
+		}
 	}
 }
