@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, through the example's layout, then the rules they rest on.
+// A test of each menu, panel and helper through the example's layout, then the rules they rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,13 +9,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
 	readonly Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		foreach (FieldInfo field in new[] { typeof(UserData), typeof(GameConstants), typeof(GameStartManager) }
 			.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(f => !f.IsLiteral))
